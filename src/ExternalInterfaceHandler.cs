@@ -113,6 +113,7 @@ public class ExternalInterfaceHandler : MonoBehaviour {
     // Replaces any earlier callback, so only the most recent caller is told when OnReturn or a
     // rewarded video finishes.
     OnInterfaceCallback = onCallBack;
+    mButtonState = _touchState;
     switch (_touchState) {
       case eBUTTON_CALL_STATE.SignIn:
 
@@ -300,8 +301,8 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 
   public void OnReturn(eBUTTON_CALL_STATE mState = eBUTTON_CALL_STATE.None, string _status = "") {
 
-    // With no state given, this falls back to mButtonState, which nothing in this class assigns,
-    // so callers should pass the state they mean.
+    // With no state given, this falls back to mButtonState, the last button pressed in
+    // OnExternalCallFromGame, as a store's purchase callback returns without a state.
     if (mState == eBUTTON_CALL_STATE.None)
       mState = mButtonState;
 
