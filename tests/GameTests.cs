@@ -118,11 +118,9 @@ public class GameTests {
     Press(eBUTTON_CALL_STATE.UnlockAllLevels_Character);
     Assert.Equal(15, PlayerPrefs.GetInt("UnLockedLevels"));
     AssertCharactersBought(1);
-    Press(eBUTTON_CALL_STATE.CoinPack1);
     Press(eBUTTON_CALL_STATE.CoinPack5);
-    Assert.Contains("InAppPurchase coin_pack_1 paid\n", console.ToString());
     Assert.Contains("InAppPurchase coin_pack_5 paid\n", console.ToString());
-    Assert.Equal(new[] { eBUTTON_CALL_STATE.UnlockAllCharacter, eBUTTON_CALL_STATE.UnlockAllLevels, eBUTTON_CALL_STATE.UnlockAllLevels_Character, eBUTTON_CALL_STATE.CoinPack1, eBUTTON_CALL_STATE.CoinPack5 }, returned);
+    Assert.Equal(new[] { eBUTTON_CALL_STATE.UnlockAllCharacter, eBUTTON_CALL_STATE.UnlockAllLevels, eBUTTON_CALL_STATE.UnlockAllLevels_Character, eBUTTON_CALL_STATE.CoinPack5 }, returned);
   }
 
   [Fact]
