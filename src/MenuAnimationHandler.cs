@@ -9,7 +9,7 @@ public class MenuAnimationHandler : MonoBehaviour {
 
   float xStartPos;
   float xTitlePos;
-  float yTitlePos;
+  float ySpiderManPos;
   public GameObject[] obj_SlideBtns;
   public GameObject[] obj_ScaleBtns;
   public GameObject obj_Title, Obj_Of;
@@ -27,7 +27,7 @@ public class MenuAnimationHandler : MonoBehaviour {
       xTitlePos = obj_Title.transform.localPosition.x;
 
     if (SpiderMan)
-      yTitlePos = SpiderMan.transform.localPosition.y;
+      ySpiderManPos = SpiderMan.transform.localPosition.y;
   }
 
   public IEnumerator onEntryAnimation(float DelayTime = 0) {
@@ -38,7 +38,7 @@ public class MenuAnimationHandler : MonoBehaviour {
       obj_Title.transform.localPosition = new Vector3(xTitlePos - 500, obj_Title.transform.localPosition.y, obj_Title.transform.localPosition.z);
 
     if (SpiderMan)
-      SpiderMan.transform.localPosition = new Vector3(SpiderMan.transform.localPosition.x, yTitlePos + 500, SpiderMan.transform.localPosition.z);
+      SpiderMan.transform.localPosition = new Vector3(SpiderMan.transform.localPosition.x, ySpiderManPos + 500, SpiderMan.transform.localPosition.z);
 
     foreach (GameObject _g in obj_SlideBtns)
       _g.transform.localPosition = new Vector3(xStartPos + 500, _g.transform.localPosition.y, _g.transform.localPosition.z);
@@ -70,7 +70,7 @@ public class MenuAnimationHandler : MonoBehaviour {
     }
 
     if (SpiderMan) {
-      iTween.MoveTo(SpiderMan, iTween.Hash("y", yTitlePos, "time", 1f, "easetype", iTween.EaseType.easeOutBack, "islocal", true));
+      iTween.MoveTo(SpiderMan, iTween.Hash("y", ySpiderManPos, "time", 1f, "easetype", iTween.EaseType.easeOutBack, "islocal", true));
       yield return new WaitForSeconds(0.6f);
     }
 
